@@ -31,7 +31,7 @@ namespace RaceCar.Tests
             Assert.Equal(new Point(-200, 0), Cross(new Point(400, 100), new Point(-200, 0)));
         }
 
-        // Animates a car as Race does; null when AnimationFinished was never raised.
+        // Animates a car window from start to finish; null when AnimationFinished was never raised.
         private static Point? Cross(Point start, Point finish)
         {
             Point? end = null;
