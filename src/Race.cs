@@ -78,7 +78,9 @@ namespace RaceCar
             animator.Animate(startPoint, finishPoint, millisecondsToComplete);
 
             // Subscribing after Animate still works because ticks run on this same UI thread and
-            // cannot fire before this method returns.
+            // cannot fire before this method returns. A car that has crossed closes its window
+            // before it is counted.
+            animator.AnimationFinished += (sender, e) => form.Close();
             animator.AnimationFinished += new Animator.AnimationFinishedEventHandler(animator_AnimationFinished);
             carsEnteredCount += 1;
         }

@@ -19,8 +19,19 @@ namespace RaceCar.Tests
         public void RaceEndsByItselfOnceTheTwelveSecondsAreOver()
         {
             Stopwatch watch = Stopwatch.StartNew();
-            Assert.True(RunsToEnd(() => Application.Run(new Race()), 30000), "the race never ended");
+            int mostOpen = 0;
+            Assert.True(RunsToEnd(() =>
+            {
+                System.Windows.Forms.Timer counter = new System.Windows.Forms.Timer();
+                counter.Interval = 100;
+                counter.Tick += (sender, e) => mostOpen = System.Math.Max(mostOpen, Application.OpenForms.Count);
+                counter.Start();
+                Application.Run(new Race());
+                counter.Dispose();
+            }, 30000), "the race never ended");
             Assert.InRange(watch.ElapsedMilliseconds, 12000, 30000);
+            // A car that has crossed is closed, so only the cars still on their way stay open.
+            Assert.InRange(mostOpen, 1, 20);
         }
 
         [Fact]
