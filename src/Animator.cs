@@ -58,9 +58,8 @@ namespace RaceCar
         private void CalculateTotalFrames()
         {
             //calculate total frames from total duration and fps
-            float totalFramesCalculation = (float)(fps * (float)((float)totalDuration / 1000f));
             // E.g. 120 fps over 500 ms gives 60 frames.
-            totalFrames = (int)Math.Round(totalFramesCalculation);
+            totalFrames = (int)Math.Round(fps * (totalDuration / 1000f));
 
         }
 
@@ -76,8 +75,7 @@ namespace RaceCar
 
             // Integer division: 500 / 120 gives 4 ms. Timer.Interval must be above zero, so the
             // duration must be at least fps milliseconds.
-            int interval = totalDuration / fps;
-            AnimationTimer.Interval = interval;
+            AnimationTimer.Interval = totalDuration / fps;
 
             CalculateTotalFrames();
 
@@ -101,8 +99,8 @@ namespace RaceCar
         private void AnimationStep(Form1 form)
         {
             //calculates the position to move the form to based on current position.
-            float oneFrameDistanceX = (float)((float)distanceX / (float)totalFrames);
-            float oneFrameDistanceY = (float)((float)distanceY / (float)totalFrames);
+            float oneFrameDistanceX = (float)distanceX / totalFrames;
+            float oneFrameDistanceY = (float)distanceY / totalFrames;
 
             // The step is rounded once and applied every tick: 2320 / 60 = 38.67 becomes 39, so
             // the path only approximately hits the target. A zero-distance axis gets a step of 0
