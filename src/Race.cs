@@ -34,8 +34,7 @@ namespace RaceCar
             totalTimer.Tick += new EventHandler(totalTimer_Tick);
             totalTimer.Start();
 
-            System.IO.Stream str = Properties.Resources.cars;
-            System.Media.SoundPlayer snd = new System.Media.SoundPlayer(str);
+            System.Media.SoundPlayer snd = new System.Media.SoundPlayer(Properties.Resources.cars);
             snd.Play();
         }
 
